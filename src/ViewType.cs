@@ -1,0 +1,8 @@
+public enum ViewType
+{
+    Start,
+    Game,
+    End,
+    Game2,
+    End2
+}
