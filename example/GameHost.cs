@@ -249,11 +249,12 @@ public class GameHost
             {
                 return "drag takes a bin 0-3 or none";
             }
-            if (FirstItem() == null)
+            LaJi laJi = FirstItem();
+            if (laJi == null)
             {
                 return "no item to drag";
             }
-            Drag(FirstItem(), bin < 0 ? null : bins[bin]);
+            Drag(laJi, bin < 0 ? null : bins[bin].GetComponent<Collider2D>());
         }
         else if (command == "escape")
         {
@@ -272,7 +273,7 @@ public class GameHost
     }
 
     /// <summary>Pointer down, drag onto the bin, trigger enter, pointer up, trigger exit.</summary>
-    static void Drag(LaJi laJi, LaJiTong bin)
+    static void Drag(LaJi laJi, Collider2D bin)
     {
         var pointer = new PointerEventData { position = laJi.transform.position };
         laJi.OnPointerDown(pointer);
@@ -280,12 +281,12 @@ public class GameHost
         laJi.OnDrag(pointer);
         if (bin != null)
         {
-            laJi.gameObject.SendMessage("OnTriggerEnter2D", bin.GetComponent<Collider2D>());
+            laJi.gameObject.SendMessage("OnTriggerEnter2D", bin);
         }
         laJi.OnPointerUp(pointer);
         if (bin != null)
         {
-            laJi.gameObject.SendMessage("OnTriggerExit2D", bin.GetComponent<Collider2D>());
+            laJi.gameObject.SendMessage("OnTriggerExit2D", bin);
         }
     }
 
