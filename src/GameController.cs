@@ -116,11 +116,10 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void CreateLevel()
     {
-        int num = totalGroupPerGame;
-        List<LaJiDataItem> items = new List<LaJiDataItem>(laJiDataItems.ToArray());
-        List<LaJiDataGroup> groups = new List<LaJiDataGroup>(laJiDataGroups.ToArray());
+        List<LaJiDataItem> items = new List<LaJiDataItem>(laJiDataItems);
+        List<LaJiDataGroup> groups = new List<LaJiDataGroup>(laJiDataGroups);
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < totalGroupPerGame; i++)
         {
             isWrongResults.Add(false);
             if (Random.value < 0.7f)
@@ -303,8 +302,7 @@ public class GameController : MonoBehaviour
     }
     public void CreateLevel2()
     {
-        int num = totalGroupPerGame2;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < totalGroupPerGame2; i++)
         {
             isWrongResult2s.Add(false);
             // Drawn with replacement, so a quiz can repeat an item; throws if data2 gave no items.

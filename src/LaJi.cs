@@ -11,7 +11,7 @@ public class LaJi : LaJiStage, IPointerDownHandler, IDragHandler, IPointerUpHand
     /// <summary>
     /// Keeps the grab point under the finger so the item does not jump to centre on drag.
     /// </summary>
-    Vector2 offset = Vector3.zero;
+    Vector2 offset = Vector2.zero;
     RectTransform imgRect;
 
     LaJiTong laJiTong;
