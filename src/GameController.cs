@@ -56,10 +56,10 @@ public class GameController : MonoBehaviour
 
     private void Start()
     {
-        StartCoroutine(IEnumerator_ShowUpAutoRefreshBanner());
+        StartCoroutine(IEnumerator_ShowDownAutoRefreshBanner());
     }
 
-    IEnumerator IEnumerator_ShowUpAutoRefreshBanner()
+    IEnumerator IEnumerator_ShowDownAutoRefreshBanner()
     {
         while (true)
         {
