@@ -70,8 +70,8 @@ public class SoundManger : MonoBehaviour
     {
         volume = 0f;
         PlayerPrefs.SetFloat("SoundVolume", volume);
-        bgAudioSource.volume = 0;
-        soundAudioSource.volume = 0;
+        bgAudioSource.volume = volume;
+        soundAudioSource.volume = volume;
     }
 
     /// <summary>
