@@ -17,14 +17,14 @@ public class QuestionBank : MonoBehaviour
     {
         for (int i = 0; i < 4; i++)
         {
-            var questionBank = GameController.Instance.GetObjListByLaJiType((LaJiType)i);
-            for (int j = 0; j < questionBank.Count; j++)
+            var objList = GameController.Instance.GetObjListByLaJiType((LaJiType)i);
+            for (int j = 0; j < objList.Count; j++)
             {
                 QuestionBankItem questionBankItem = Instantiate(this.questionBankItem, itemParents[i]);
-                questionBankItem.SetName(questionBank[j]);
+                questionBankItem.SetName(objList[j]);
                 questionBankItem.SetType((LaJiType)i);
             }
-            contents[i].GetComponent<RectTransform>().sizeDelta = new Vector2(contents[i].GetComponent<RectTransform>().sizeDelta.x, 101*questionBank.Count);
+            contents[i].GetComponent<RectTransform>().sizeDelta = new Vector2(contents[i].GetComponent<RectTransform>().sizeDelta.x, 101*objList.Count);
         }
     }
 
